@@ -2,19 +2,14 @@ using DAL;
 using Entities;
 using Entities.DTO;
 using Exceptions;
-using Helper.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using Resources;
-using Resources.Exenciones;
 using System.Net.Mail;
-using Helper.Extensor;
 using System.Transactions;
-using Helper.Generador;
 using System.Linq.Expressions;
 
 namespace BL

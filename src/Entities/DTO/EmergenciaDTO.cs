@@ -1,0 +1,7 @@
+namespace Entities.DTO
+{
+    public class EmergenciaDTO : Emergencia
+    {
+        public short CodigoAnteproyecto { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class AIRException : Exception
+    {
+        public AIRException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class CargoException : Exception
+    {
+        public CargoException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class DependenciaException : Exception
+    {
+        public DependenciaException(string message) : base(message)
+        {
+        }
+    }
+}

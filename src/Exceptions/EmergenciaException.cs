@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class EmergenciaException : Exception
+    {
+        public EmergenciaException(string message) : base(message)
+        {
+        }
+    }
+}

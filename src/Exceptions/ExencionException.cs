@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class ExencionException : Exception
+    {
+        public ExencionException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class RespuestaImpactoException : Exception
+    {
+        public RespuestaImpactoException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class SecretariaException : Exception
+    {
+        public SecretariaException(string message) : base(message)
+        {
+        }
+    }
+}

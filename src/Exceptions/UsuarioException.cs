@@ -1,0 +1,11 @@
+using System;
+
+namespace Exceptions
+{
+    public class UsuarioException : Exception
+    {
+        public UsuarioException(string message) : base(message)
+        {
+        }
+    }
+}
