@@ -78,10 +78,10 @@ namespace BL
             DataRow drNew8 = dtFinal.NewRow();
             drNew8["SG_SIGN"] = "1.2.1优质碳素结构钢";
             drNew8["ST_NO"] = "t";
-            drNew8["MON_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[2]["mon_weight"].ToString());
-            drNew8["SEASON_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[2]["season_weight"].ToString());
-            drNew8["YEAR_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[2]["year_weight"].ToString());
-            drNew8["LASTYEAR_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[2]["lastyear_weight"].ToString());
+            drNew8["MON_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[1]["mon_weight"].ToString());
+            drNew8["SEASON_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[1]["season_weight"].ToString());
+            drNew8["YEAR_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[1]["year_weight"].ToString());
+            drNew8["LASTYEAR_WEIGHT"] = Convert.ToDouble(ds.Tables["SUMMMSMR3"].Rows[1]["lastyear_weight"].ToString());
             dtFinal.Rows.Add(drNew8);
             for (int i = 11; i <= 14; i++)
             {
