@@ -46,7 +46,7 @@ namespace Pruebas
             Assert.Throws<UsuarioException>(() => usuarios.Save(sinNombre));
             Assert.Throws<UsuarioException>(() => usuarios.Save(Datos.NuevoUsuario("ana", 0)));
 
-            Datos.Usuario("ANA", 1);
+            Datos.Usuario("ana", 1);
             var otro = Datos.NuevoUsuario("luis", 1);
             otro.Codigo = Datos.Usuario("luis", 1);
             otro.UsuarioNombre = "ana";
@@ -62,6 +62,7 @@ namespace Pruebas
             usuarios.Save(inactivo);
 
             Assert.True(usuarios.UserNamePassExist("ana", "secreta"));
+            Assert.True(usuarios.UserNamePassExist("ANA", "secreta"));
             Assert.False(usuarios.UserNamePassExist("ana", "otra"));
             Assert.False(usuarios.UserNamePassExist("luis", "secreta"));
         }

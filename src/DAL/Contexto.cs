@@ -33,6 +33,10 @@ namespace DAL
                 modelBuilder.Entity(tipo).HasKey("Codigo");
             }
 
+            // El código compara los nombres de usuario sin distinguir mayúsculas, como SQL Server; en PostgreSQL eso es citext.
+            modelBuilder.HasPostgresExtension("citext");
+            modelBuilder.Entity<Usuario>().Property(x => x.UsuarioNombre).HasColumnType("citext");
+
             // Claves que asigna el código, no la base de datos.
             modelBuilder.Entity<Anteproyecto>().Property(x => x.Codigo).ValueGeneratedNever();
             modelBuilder.Entity<DependenciaUMR>().Property(x => x.Codigo).ValueGeneratedNever();
