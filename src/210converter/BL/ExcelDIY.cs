@@ -941,7 +941,7 @@ namespace BL
             ws2.Cells["A2"].Value = "单位：210转炉厂";
             ws2.Cells.GetSubrangeAbsolute(1, 0, 1, 2).Merged = true;
             ws2.Cells.GetSubrangeAbsolute(1, 0, 1, 2).Style = mStyle8;
-            ws2.Cells["I2"].Value = DateTime.Today.ToString("yyyy-MM-dd");
+            ws2.Cells["I2"].Value = RptDate;
             ws2.Cells.GetSubrangeAbsolute(1, 8, 1, 14).Merged = true;
             ws2.Cells.GetSubrangeAbsolute(1, 8, 1, 14).Style = mStyle3;
 
@@ -1171,8 +1171,8 @@ namespace BL
                 }
                 if (iRow != 25)
                 {
-                    ws.Cells["Q" + iRow].Value = Convert.ToInt32(ds.Tables["QM"].Rows[iCount]["notpass_weight"].ToString());
-                    ws.Cells["S" + iRow].Value = Convert.ToInt32(ds.Tables["QM"].Rows[iCount]["pass_percent"].ToString());
+                    ws.Cells["Q" + iRow].Value = Convert.ToDouble(ds.Tables["QM"].Rows[iCount]["notpass_weight"].ToString());
+                    ws.Cells["S" + iRow].Value = Convert.ToDouble(ds.Tables["QM"].Rows[iCount]["pass_percent"].ToString());
                 }
             }
             #endregion
@@ -1416,18 +1416,18 @@ namespace BL
                 }
                 else
                 {
-                    ws.Cells["N" + (iCount + 5).ToString()].Value = ds.Tables["BOF_SIGN"].Rows[iCount][0].ToString();
-                    ws.Cells["O" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][1].ToString());
-                    ws.Cells["P" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][2].ToString());
-                    ws.Cells["Q" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][3].ToString());
-                    ws.Cells["R" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][4].ToString());
-                    ws.Cells["T" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][5].ToString());
-                    ws.Cells["U" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][6].ToString());
-                    ws.Cells["V" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][7].ToString());
-                    ws.Cells["W" + (iCount + 5).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][8].ToString());
+                    ws.Cells["N" + (iCount - 65).ToString()].Value = ds.Tables["BOF_SIGN"].Rows[iCount][0].ToString();
+                    ws.Cells["O" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][1].ToString());
+                    ws.Cells["P" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][2].ToString());
+                    ws.Cells["Q" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][3].ToString());
+                    ws.Cells["R" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][4].ToString());
+                    ws.Cells["T" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][5].ToString());
+                    ws.Cells["U" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][6].ToString());
+                    ws.Cells["V" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][7].ToString());
+                    ws.Cells["W" + (iCount - 65).ToString()].Value = Convert.ToDouble(ds.Tables["BOF_SIGN"].Rows[iCount][8].ToString());
 
-                    ws.Cells["S" + (iCount + 5).ToString()].Formula = "=SUM(O" + (iCount + 5) + ":R" + (iCount + 5) + ")";
-                    ws.Cells["X" + (iCount + 5).ToString()].Formula = "=SUM(T" + (iCount + 5) + ":W" + (iCount + 5) + ")";
+                    ws.Cells["S" + (iCount - 65).ToString()].Formula = "=SUM(O" + (iCount - 65) + ":R" + (iCount - 65) + ")";
+                    ws.Cells["X" + (iCount - 65).ToString()].Formula = "=SUM(T" + (iCount - 65) + ":W" + (iCount - 65) + ")";
                 }
             }
         }

@@ -1498,7 +1498,7 @@ namespace BL
             		    for (int col = 1; col <= inBlock[0].col; col++)
             		    {
             			    double field = 0;
-            			    if (inBlock.GetColName(1,col).ToLower() == "matamount")
+            			    if (inBlock.GetColName(1,col).ToLower() == "mat_amount")
             			    {
             				    string ss = inBlock.GetColVal(row, col).ToString();
             				    field = System.Convert.ToDouble(ss);
