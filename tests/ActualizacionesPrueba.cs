@@ -42,12 +42,21 @@ namespace Pruebas
                 Sesion(ajeno);
                 Assert.Throws<ActualizacionException>(() => Guardar(0));
             }
+            short airB = Datos.AIR(Datos.Anteproyecto(), 3);
+            Assert.Throws<ActualizacionException>(() => actualizaciones.Guardar(new ActualizacionPeriodicaDTO { Codigo = codigo, CodigoAir = airB, Archivos = Datos.Lista<ArchivoActualizacionDTO>() }, "enlaceB"));
+            Assert.Equal("vigente", actualizaciones.ObtenerPorAirID(air, x => new ActualizacionPeriodicaDTO { pregunta50 = x.pregunta50 }).pregunta50);
         }
 
         [Fact]
         public void ActualizarEstatusSoloPorElTitularDeLaDependencia()
         {
-            var autorizar = new ActualizacionPeriodicaDTO { Codigo = Guardar(0), CodigoAir = air, Autorizado = true };
+            var autorizar = new ActualizacionPeriodicaDTO { Codigo = Guardar(0), CodigoAir = air, Autorizado = true, Archivos = Datos.Lista<ArchivoActualizacionDTO>() };
+            actualizaciones.Guardar(autorizar, "enlaceA");
+            Assert.False(actualizaciones.ObtenerPorAirID(air, x => new ActualizacionPeriodicaDTO { Autorizado = x.Autorizado }).Autorizado);
+            Sesion("enlaceB");
+            var conOtroAIR = new ActualizacionPeriodicaDTO { Codigo = autorizar.Codigo, CodigoAir = Datos.AIR(Datos.Anteproyecto(), 3), Autorizado = true };
+            Sesion("titularB");
+            Assert.Throws<ExencionException>(() => actualizaciones.ActualizarEstatus(conOtroAIR));
             foreach (var ajeno in new[] { "enlaceA", "titularB", "titularUMR" })
             {
                 Sesion(ajeno);

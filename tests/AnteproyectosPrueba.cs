@@ -59,6 +59,9 @@ namespace Pruebas
             Sesion("enlaceA");
             short primero = Datos.Anteproyecto("a.pdf");
             anteproyectos.Guardar(new AnteproyectoDTO { Folio = "AP-", Autorizado = true, Archivos = Datos.Lista(new ArchivoAnteproyectoDTO { ArchivoNombre = "b.pdf", Archivo = new byte[] { 2 } }) });
+            Assert.Empty(anteproyectos.ObtenerAutorizados(x => new AnteproyectoDTO { Codigo = x.Codigo }));
+            Sesion("titularA");
+            anteproyectos.ActualizarEstatus(new AnteproyectoDTO { Codigo = 2, Autorizado = true, TipoTramite = 2 });
             Sesion("enlaceB");
             Datos.Anteproyecto();
 

@@ -29,6 +29,12 @@ namespace Pruebas
             comentarios.Guardar(deTramite2);
             Sesion("titularUMR");
             comentarios.Guardar(deTramite1);
+            Sesion("enlaceB");
+            short anteproyectoB = Datos.Anteproyecto();
+            short airB = Datos.AIR(anteproyectoB, 2);
+            Sesion("titularB");
+            Assert.Throws<AIRException>(() => comentarios.Guardar(new ComentarioAIRDTO { CodigoAIR = air, CodigoAnteproyecto = anteproyectoB, TipoTramite = 2, Comentario = "ajeno" }));
+            Assert.Throws<AIRException>(() => comentarios.Guardar(new ComentarioAIRDTO { Codigo = 1, CodigoAIR = airB, CodigoAnteproyecto = anteproyectoB, TipoTramite = 2, Comentario = "ajeno" }));
 
             var guardados = comentarios.ObtenerComentarioPorAnteproyecto(anteproyecto, x => new ComentarioAIRDTO { Comentario = x.Comentario, CodigoAIR = x.CodigoAIR });
             Assert.Equal(new[] { "del titular", "de la UMR" }, guardados.Select(x => x.Comentario));

@@ -32,6 +32,7 @@ namespace Pruebas
                 Sesion(ajeno);
                 Assert.Throws<EmergenciaException>(() => emergencias.Guardar(new EmergenciaDTO { CodigoAnteproyecto = anteproyecto }));
             }
+            Assert.Throws<EmergenciaException>(() => emergencias.Guardar(new EmergenciaDTO { Codigo = (short)codigo, CodigoAnteproyecto = Datos.Anteproyecto(), Sector = "ajeno" }));
         }
 
         [Fact]
@@ -55,6 +56,8 @@ namespace Pruebas
             Assert.Equal("b.pdf2", archivos.Select(x => x.ArchivoNombre + x.Archivo[0]).Single());
             Sesion("enlaceB");
             Assert.Throws<EmergenciaException>(() => respuestas.Guardar(new RespuestaEmergenciaDTO { CodigoAnteproyecto = anteproyecto }, "enlaceB"));
+            Assert.Throws<EmergenciaException>(() => respuestas.Guardar(new RespuestaEmergenciaDTO { Codigo = (short)codigo, CodigoAnteproyecto = Datos.Anteproyecto(), Archivos = Datos.Lista<ArchivoEmergenciaDTO>() }, "enlaceB"));
+            Assert.Single(new ArchivoEmergencias().ObtenerMultiplesPorID(codigo, x => new ArchivoEmergenciaDTO { Codigo = x.Codigo }));
         }
     }
 }

@@ -40,6 +40,8 @@ namespace Pruebas
                 Sesion(ajeno);
                 Assert.Throws<ExencionException>(() => exenciones.Guardar(new ExencionDTO { CodigoAnteproyecto = anteproyecto, Archivos = Datos.Lista<ArchivoExencionDTO>() }));
             }
+            Assert.Throws<ExencionException>(() => exenciones.Guardar(new ExencionDTO { Codigo = (short)codigo, CodigoAnteproyecto = Datos.Anteproyecto(), Archivos = Datos.Lista<ArchivoExencionDTO>() }));
+            Assert.Equal(2, new ArchivosExenciones().ObtenerMultiplesPorID(codigo, x => new ArchivoExencionDTO { Codigo = x.Codigo }).Count);
         }
 
         [Fact]
@@ -52,8 +54,13 @@ namespace Pruebas
         [Fact]
         public void ActualizarEstatusSoloPorElTitularDeLaDependencia()
         {
-            short codigo = (short)exenciones.Guardar(new ExencionDTO { CodigoAnteproyecto = anteproyecto, Archivos = Datos.Lista<ArchivoExencionDTO>() });
+            short codigo = (short)exenciones.Guardar(new ExencionDTO { CodigoAnteproyecto = anteproyecto, autorizado = true, Archivos = Datos.Lista<ArchivoExencionDTO>() });
+            Assert.False(exenciones.ObtenerPorID(codigo, x => new ExencionDTO { autorizado = x.autorizado }).autorizado);
             var autorizar = new ExencionDTO { Codigo = codigo, CodigoAnteproyecto = anteproyecto, autorizado = true };
+            Sesion("enlaceB");
+            var conOtroAnteproyecto = new ExencionDTO { Codigo = codigo, CodigoAnteproyecto = Datos.Anteproyecto(), autorizado = true };
+            Sesion("titularB");
+            Assert.Throws<ExencionException>(() => exenciones.ActualizarEstatus(conOtroAnteproyecto));
 
             foreach (var ajeno in new[] { "enlaceA", "titularB", "titularUMR" })
             {

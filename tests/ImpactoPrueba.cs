@@ -37,6 +37,8 @@ namespace Pruebas
                 Sesion(ajeno);
                 Assert.Throws<CalculadoraImpactoException>(() => Calculadora("x"));
             }
+            short airB = Datos.AIR(Datos.Anteproyecto(), 3);
+            Assert.Throws<CalculadoraImpactoException>(() => calculadoras.Guardar(new CalculadoraImpactoDTO { Codigo = primera, CodigoAIR = airB, pregunta1 = "ajena" }));
         }
 
         [Fact]
@@ -58,6 +60,7 @@ namespace Pruebas
 
             Assert.Equal("dos", respuestas.ObtenerPorID(calculadora, x => new RespuestaAltoImpactoDTO { pregunta1 = x.pregunta1 }).pregunta1);
             Assert.Equal("fin", respuestas.ObtenerPorAir(air, x => new RespuestaAltoImpactoDTO { pregunta88 = x.pregunta88 }).pregunta88);
+            Assert.Null(respuestas.ObtenerPorAir(Datos.AIR(Datos.Anteproyecto(), 3), x => new RespuestaAltoImpactoDTO { pregunta88 = x.pregunta88 }));
             Assert.Equal(codigo, respuestas.ObtenerRespuestasCuestionario(calculadora, x => new RespuestaAltoImpactoDTO { Codigo = x.Codigo }).Single().Codigo);
             var archivos = new ArchivosAltoImpacto().ObtenerMultiplesPorID(codigo, x => new ArchivoAltoImpactoDTO { ArchivoNombre = x.ArchivoNombre, Archivo = x.Archivo });
             Assert.Equal("a.pdf5", archivos.Select(x => x.ArchivoNombre + x.Archivo[0]).Single());
@@ -87,6 +90,7 @@ namespace Pruebas
 
             Assert.Null(respuestas.ObtenerPorID(calculadora, x => new RespuestaImpactoMedioDTO { pregunta1 = x.pregunta1 }).pregunta1);
             Assert.Equal("fin", respuestas.ObtenerPorAir(air, x => new RespuestaImpactoMedioDTO { pregunta97 = x.pregunta97 }).pregunta97);
+            Assert.Null(respuestas.ObtenerPorAir(Datos.AIR(Datos.Anteproyecto(), 3), x => new RespuestaImpactoMedioDTO { pregunta97 = x.pregunta97 }));
             var archivos = new ArchivosImpactoMedio().ObtenerMultiplesPorID(codigo, x => new ArchivoImpactoMedioDTO { ArchivoNombre = x.ArchivoNombre, Archivo = x.Archivo });
             Assert.Equal(new[] { "a.pdf1", "b.pdf2" }, archivos.Select(x => x.ArchivoNombre + x.Archivo[0]).OrderBy(x => x));
             Sesion("enlaceB");

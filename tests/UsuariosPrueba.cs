@@ -47,6 +47,7 @@ namespace Pruebas
             Assert.Throws<UsuarioException>(() => usuarios.Save(Datos.NuevoUsuario("ana", 0)));
 
             Datos.Usuario("ana", 1);
+            Assert.Throws<UsuarioException>(() => usuarios.Save(Datos.NuevoUsuario("ana", 2)));
             var otro = Datos.NuevoUsuario("luis", 1);
             otro.Codigo = Datos.Usuario("luis", 1);
             otro.UsuarioNombre = "ana";

@@ -56,6 +56,10 @@ namespace BL
                 {
                     itemSave = new CalculadoraImpacto();
                 }
+                else if (itemSave.CodigoAIR != item.CodigoAIR)
+                {
+                    throw new CalculadoraImpactoException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
+                }
 
                 itemSave.CodigoAIR = item.CodigoAIR;
                 itemSave.pregunta1 = item.pregunta1;

@@ -67,7 +67,7 @@ namespace BL
                             throw new AIRException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
                         using (Repository<Anteproyecto> reposity = new Repository<Anteproyecto>())
                         {
-                            Anteproyecto dependencia1_ = reposity.Retrieve(x => x.Codigo == item.CodigoAnteproyecto);
+                            Anteproyecto dependencia1_ = reposity.Retrieve(x => x.AIR.Any(y => y.Codigo == item.CodigoAIR));
                             if (dep.Codigo != dependencia1_.CodigoDependencia)
                                 throw new AIRException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
 
@@ -89,6 +89,10 @@ namespace BL
                 {
                     itemSave = new ComentarioAIR();
 
+                }
+                else if (itemSave.CodigoAIR != item.CodigoAIR)
+                {
+                    throw new AIRException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
                 }
                 
 

@@ -76,7 +76,12 @@ namespace BL
                     {
                         itemSave = new Emergencia();
                     }
+                    else if (itemSave.CodigoAnteproyecto != item.CodigoAnteproyecto)
+                    {
+                        throw new EmergenciaException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
+                    }
 
+                    itemSave.CodigoAnteproyecto = item.CodigoAnteproyecto;
                     itemSave.Sector = item.Sector;
                     itemSave.pregunta1 = item.pregunta1;
                     itemSave.pregunta2 = item.pregunta2;

@@ -114,11 +114,8 @@ namespace BL
             }
             using (var repo = new Repository<Usuario>())
             {
-                if (item.Codigo != 0)
-                {
-                    if (repo.Filter(x => x.Codigo != item.Codigo && x.UsuarioNombre == item.UsuarioNombre.ToUpper()).Count > 0)
-                        throw new UsuarioException("Ya existe un usuario " + item.UsuarioNombre.ToUpper());
-                }
+                if (repo.Filter(x => x.Codigo != item.Codigo && x.UsuarioNombre == item.UsuarioNombre.ToUpper()).Count > 0)
+                    throw new UsuarioException("Ya existe un usuario " + item.UsuarioNombre.ToUpper());
                 Usuario itemSave = repo.Retrieve(x => x.Codigo.Equals(item.Codigo));
                 bool esNuevo = itemSave == null;
                 if (esNuevo)

@@ -6,5 +6,6 @@ namespace Entities
         public string Sector { get; set; }
         public string pregunta1 { get; set; }
         public string pregunta2 { get; set; }
+        public short CodigoAnteproyecto { get; set; }
     }
 }

@@ -7,5 +7,6 @@ namespace Entities
         public string pregunta2 { get; set; }
         public bool publicacion { get; set; }
         public bool autorizado { get; set; }
+        public short CodigoAnteproyecto { get; set; }
     }
 }

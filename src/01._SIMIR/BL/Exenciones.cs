@@ -79,6 +79,10 @@ namespace BL
             using (var repository = new Repository<Exencion>())
             {
                 var itemSave = repository.Retrieve(x => x.Codigo == item.Codigo);
+                if (itemSave.CodigoAnteproyecto != item.CodigoAnteproyecto)
+                {
+                    throw new ExencionException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
+                }
                 itemSave.autorizado = item.autorizado;
 
                 repository.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
@@ -135,11 +139,17 @@ namespace BL
                     {
                         itemSave = new Exencion();
                     }
+                    else if (itemSave.CodigoAnteproyecto != item.CodigoAnteproyecto)
+                    {
+                        throw new ExencionException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
+                    }
 
+                    itemSave.CodigoAnteproyecto = item.CodigoAnteproyecto;
                     itemSave.pregunta1 = item.pregunta1;
                     itemSave.pregunta2 = item.pregunta2;
                     itemSave.publicacion = item.publicacion;
-                    itemSave.autorizado = item.autorizado;
+                    // Solo el titular autoriza, con ActualizarEstatus.
+                    itemSave.autorizado = !crear && itemSave.autorizado;
 
 
                     if (crear)

@@ -228,6 +228,7 @@ namespace BL
             using (Repository<CalculadoraImpacto> repository = new Repository<CalculadoraImpacto>())
             {
                 var calc = repository.Filter(y=>  y.CodigoAIR == codigoair).LastOrDefault();
+                if (calc == null) return null;
                 idCalc = calc.Codigo;
             }
 

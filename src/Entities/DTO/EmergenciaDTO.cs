@@ -2,6 +2,5 @@ namespace Entities.DTO
 {
     public class EmergenciaDTO : Emergencia
     {
-        public short CodigoAnteproyecto { get; set; }
     }
 }

@@ -4,7 +4,6 @@ namespace Entities.DTO
 {
     public class ExencionDTO : Exencion
     {
-        public short CodigoAnteproyecto { get; set; }
         public List<ArchivoExencionDTO> Archivos { get; set; }
     }
 }

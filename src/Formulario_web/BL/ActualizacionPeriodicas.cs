@@ -90,6 +90,10 @@ namespace BL
             using (Repository<ActualizacionPeriodica> r = new Repository<ActualizacionPeriodica>())
             {
                 var itemSave = r.Retrieve(x => x.Codigo == item.Codigo);
+                if (itemSave.CodigoAir != item.CodigoAir)
+                {
+                    throw new ExencionException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
+                }
                 itemSave.Autorizado = item.Autorizado;
 
                 r.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
@@ -155,8 +159,13 @@ namespace BL
                 {
                     var itemSave = r.Retrieve(x => x.Codigo == item.Codigo);
                     if (itemSave == null) itemSave = new ActualizacionPeriodica();
+                    else if (itemSave.CodigoAir != item.CodigoAir)
+                    {
+                        throw new ActualizacionException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
+                    }
 
-                    itemSave.Autorizado = item.Autorizado;
+                    // Solo el titular autoriza, con ActualizarEstatus.
+                    itemSave.Autorizado = itemSave.Codigo != 0 && itemSave.Autorizado;
                     itemSave.CodigoAir = item.CodigoAir;
                     itemSave.pregunta1 = item.pregunta1;
                     itemSave.pregunta2 = item.pregunta2;

@@ -273,7 +273,8 @@ namespace BL
                     itemSave.Justificacion = item.Justificacion;
                     itemSave.ObjetoEstudio = item.ObjetoEstudio;
                     itemSave.PlanteamientoProblema = item.PlanteamientoProblema;
-                    itemSave.Autorizado = item.Autorizado;
+                    // Solo el titular o la UMAR autorizan, con ActualizarEstatus.
+                    itemSave.Autorizado = !esNuevo && itemSave.Autorizado;
                     itemSave.CodigoDependencia = codigoDependencia;
                     
 

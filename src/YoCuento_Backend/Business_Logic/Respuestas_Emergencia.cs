@@ -61,6 +61,10 @@ namespace BL
                     {
                         itemSave = new Entities.RespuestaEmergencia();
                     }
+                    else if (itemSave.CodigoAnteproyecto != item.CodigoAnteproyecto)
+                    {
+                        throw new EmergenciaException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
+                    }
 
                     itemSave.CodigoAnteproyecto = item.CodigoAnteproyecto;
 

@@ -226,7 +226,9 @@ namespace BL
             Int32 idCalc = 0;
             using (DAL.Repository<Entities.CalculadoraImpacto> db = new DAL.Repository<Entities.CalculadoraImpacto>())
             {
-                idCalc= db.Filter(y => y.CodigoAIR == codigoair).LastOrDefault().Codigo;
+                var calc = db.Filter(y => y.CodigoAIR == codigoair).LastOrDefault();
+                if (calc == null) return null;
+                idCalc = calc.Codigo;
             }
             using (DAL.Repository<Entities.RespuestaImpactoMedio> db = new DAL.Repository<Entities.RespuestaImpactoMedio>())
             {
