@@ -44,7 +44,7 @@ namespace BL
                 case 3:
                     TimeSpan dtry = DateTime.Now - (AIR.FechaCreacion ?? DateTime.Now);
                     double dieszonaUMR = dtry.TotalHours / 24;
-                    double diasvalida = (double)(AIR.DiasValidacionTranscurridos ?? 0);
+                    double diasvalida = AIR.DiasValidacionTranscurridos ?? 0;
                     double? diasrestantesUMR = dieszonaUMR - diasvalida;
                     ba.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
                     ba.diastranscurridos = (short)diasrestantesUMR;
@@ -55,11 +55,11 @@ namespace BL
                             {
                                 TimeSpan dtry3 = DateTime.Now - (AIR.FechaCreacion ?? DateTime.Now);
                                 double dieszonaUMR2 = dtry3.TotalHours / 24;
-                                double diasvalida2 = (double)(AIR.DiasValidacionTranscurridos ?? 0);
+                                double diasvalida2 = AIR.DiasValidacionTranscurridos ?? 0;
                                 double? diasrestantesUMR2 = dieszonaUMR2 - diasvalida2;
 
 
-                                double diasdictamen = (double)(AIR.DiasDictamenTranscurridos ?? 0);
+                                double diasdictamen = AIR.DiasDictamenTranscurridos ?? 0;
                                 double? diasrestantesUMR3 = diasrestantesUMR2 - diasdictamen;
                                 ba.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
                                 ba.diastranscurridos = (short)diasrestantesUMR3;
@@ -92,7 +92,7 @@ namespace BL
                 case 2:
                     TimeSpan dtry1 = DateTime.Now - (AIR.FechaValidacion ?? DateTime.Now);
                     double dieszonaUMAR = dtry1.TotalHours / 24;
-                    double diascreacion = (double)(AIR.DiasCreacionTranscurridos ?? 0);
+                    double diascreacion = AIR.DiasCreacionTranscurridos ?? 0;
                     double? diasrestantesUMAR = dieszonaUMAR - diascreacion;
                     ba.fechaInicioProceso = AIR.FechaValidacion ?? DateTime.Now;
                     ba.diastranscurridos = (short)diasrestantesUMAR;
@@ -101,10 +101,10 @@ namespace BL
                         case 1:
                             TimeSpan dtry6 = DateTime.Now - (AIR.FechaValidacion ?? DateTime.Now);
                             double dieszonaUMR4 = dtry6.TotalHours / 24;
-                            double diasvalida4 = (double)(AIR.DiasCreacionTranscurridos ?? 0);
+                            double diasvalida4 = AIR.DiasCreacionTranscurridos ?? 0;
                             double? diasrestantesUMR4 = dieszonaUMR4 - diasvalida4;
 
-                            double diasdictamen4 = (double)(AIR.DiasDictamenTranscurridos ?? 0);
+                            double diasdictamen4 = AIR.DiasDictamenTranscurridos ?? 0;
                             double? diasrestantesUMR6 = diasrestantesUMR4 - diasdictamen4;
 
                             ba.fechaInicioProceso = AIR.FechaValidacion ?? DateTime.Now;
@@ -139,11 +139,11 @@ namespace BL
                             {
                                 TimeSpan dtry3x = DateTime.Now - (AIR.FechaCreacion ?? DateTime.Now);
                                 double dieszonaUMR2 = dtry3x.TotalHours / 24;
-                                double diasvalida2 = (double)(AIR.DiasValidacionTranscurridos ?? 0);
+                                double diasvalida2 = AIR.DiasValidacionTranscurridos ?? 0;
                                 double? diasrestantesUMR2 = dieszonaUMR2 - diasvalida2;
 
 
-                                double diasdictamen = (double)(AIR.DiasDictamenTranscurridos ?? 0);
+                                double diasdictamen = AIR.DiasDictamenTranscurridos ?? 0;
                                 double? diasrestantesUMR3 = diasrestantesUMR2 - diasdictamen;
                                 ba.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
                                 ba.diastranscurridos = (short)diasrestantesUMR3;
@@ -203,7 +203,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.CodigoAnteproyecto == id), select).LastOrDefault();
+                entidad = repo.Filter(x => x.CodigoAnteproyecto == id, select).LastOrDefault();
             }
 
             return entidad;
@@ -215,7 +215,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.Codigo == id), select).LastOrDefault();
+                entidad = repo.Filter(x => x.Codigo == id, select).LastOrDefault();
             }
 
             return entidad;
@@ -228,7 +228,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.Anteproyecto.Autorizado == true && x.TipoTramite != 4), select).GroupBy((air => air.CodigoAnteproyecto)).Select((group => group.OrderByDescending((y => y.Codigo)).FirstOrDefault())).ToList();
+                entidad = repo.Filter(x => x.Anteproyecto.Autorizado == true && x.TipoTramite != 4, select).GroupBy(air => air.CodigoAnteproyecto).Select(group => group.OrderByDescending(y => y.Codigo).FirstOrDefault()).ToList();
             }
 
             return entidad;
@@ -241,7 +241,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.Anteproyecto.Autorizado == true && x.TipoTramite == 4), select);
+                entidad = repo.Filter(x => x.Anteproyecto.Autorizado == true && x.TipoTramite == 4, select);
             }
 
             return entidad;
@@ -254,7 +254,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.Anteproyecto.Autorizado == true && x.ConsultaPublica == true && (x.Estatus == AIREstatus.EnConsultaPublica || x.Estatus == AIREstatus.CloseAIRTerminado)), select);
+                entidad = repo.Filter(x => x.Anteproyecto.Autorizado == true && x.ConsultaPublica == true && (x.Estatus == AIREstatus.EnConsultaPublica || x.Estatus == AIREstatus.CloseAIRTerminado), select);
             }
 
             return entidad;
@@ -271,15 +271,15 @@ namespace BL
             Int16 codigoDependencia = 0;
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var tieneDependencia = repo2.Retrieve((x => x.CodigoUsuarioTitular == idusuario)); //usuario
-                var esEnlace = repo2.Retrieve((x => x.CodigoUsuarioEnlace == idusuario));  //esEnlace
+                var tieneDependencia = repo2.Retrieve(x => x.CodigoUsuarioTitular == idusuario); //usuario
+                var esEnlace = repo2.Retrieve(x => x.CodigoUsuarioEnlace == idusuario);  //esEnlace
                 codigoDependencia = tieneDependencia == null ? (Int16)0 : tieneDependencia.Codigo;
                 if (esEnlace != null)
                 {
@@ -289,11 +289,11 @@ namespace BL
                 {
                     if (tieneDependencia != null && tieneDependencia.DependenciaUMR.Count > 0)
                     {
-                        entidad = repo.Filter((x => x.Estatus == AIREstatus.CalculoDePreregistro && x.UsuarioActual == 1), select);
+                        entidad = repo.Filter(x => x.Estatus == AIREstatus.CalculoDePreregistro && x.UsuarioActual == 1, select);
                     }
                     else
                     {
-                        entidad = repo.Filter((x => x.Anteproyecto.CodigoDependencia == codigoDependencia && x.Estatus == AIREstatus.CalculoDePreregistro && x.UsuarioActual == 2), select);
+                        entidad = repo.Filter(x => x.Anteproyecto.CodigoDependencia == codigoDependencia && x.Estatus == AIREstatus.CalculoDePreregistro && x.UsuarioActual == 2, select);
                     }
                 }
             }
@@ -310,20 +310,20 @@ namespace BL
             Int16 idusuario = 0;
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var tieneDependencia = repo2.Retrieve((x => x.CodigoUsuarioTitular == idusuario)); //usuario
+                var tieneDependencia = repo2.Retrieve(x => x.CodigoUsuarioTitular == idusuario); //usuario
 
                 using (Repository<AIR> repo = new Repository<AIR>())
                 {
                     if (tieneDependencia != null && tieneDependencia.DependenciaUMR.Count > 0)
                     {
-                        entidad = repo.Filter((x => x.UsuarioActual == 1 && (x.Estatus == AIREstatus.EnConsultaPublica || x.Estatus == AIREstatus.CloseAIRTerminado) && x.TipoTramite != 4), select);
+                        entidad = repo.Filter(x => x.UsuarioActual == 1 && (x.Estatus == AIREstatus.EnConsultaPublica || x.Estatus == AIREstatus.CloseAIRTerminado) && x.TipoTramite != 4, select);
                     }
                 }
             }
@@ -341,20 +341,20 @@ namespace BL
             Int16 idusuario = 0;
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var tieneDependencia = repo2.Retrieve((x => x.CodigoUsuarioTitular == idusuario)); //usuario
+                var tieneDependencia = repo2.Retrieve(x => x.CodigoUsuarioTitular == idusuario); //usuario
 
                 using (Repository<AIR> repo = new Repository<AIR>())
                 {
                     if (tieneDependencia != null && tieneDependencia.DependenciaUMR.Count > 0)
                     {
-                        entidad = repo.Filter((x => x.UsuarioActual == 1 && (x.Estatus == AIREstatus.EnConsultaPublica || x.Estatus == AIREstatus.CloseAIRTerminado) && x.TipoTramite == 4), select);
+                        entidad = repo.Filter(x => x.UsuarioActual == 1 && (x.Estatus == AIREstatus.EnConsultaPublica || x.Estatus == AIREstatus.CloseAIRTerminado) && x.TipoTramite == 4, select);
                     }
                 }
             }
@@ -373,19 +373,19 @@ namespace BL
             Int16 codigoDependencia = 0;
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var esEnlace = repo2.Retrieve((x => x.CodigoUsuarioEnlace == idusuario)); //esEnlace
+                var esEnlace = repo2.Retrieve(x => x.CodigoUsuarioEnlace == idusuario); //esEnlace
                 codigoDependencia = esEnlace == null ? (Int16)0 : esEnlace.Codigo;
                 using (Repository<AIR> repo = new Repository<AIR>())
                 {
 
-                    entidad = repo.Filter((x => x.UsuarioActual == 1 && x.Estatus == AIREstatus.CloseAIRTerminado && x.TipoTramite >= 3 && x.Anteproyecto.CodigoDependencia == codigoDependencia), select);
+                    entidad = repo.Filter(x => x.UsuarioActual == 1 && x.Estatus == AIREstatus.CloseAIRTerminado && x.TipoTramite >= 3 && x.Anteproyecto.CodigoDependencia == codigoDependencia, select);
 
                 }
             }
@@ -398,7 +398,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.Codigo == id), select).LastOrDefault();
+                entidad = repo.Filter(x => x.Codigo == id, select).LastOrDefault();
             }
 
             return entidad;
@@ -410,7 +410,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.CodigoAnteproyecto == id && x.TipoTramite != 4), select).LastOrDefault();
+                entidad = repo.Filter(x => x.CodigoAnteproyecto == id && x.TipoTramite != 4, select).LastOrDefault();
             }
 
             return entidad;
@@ -421,7 +421,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                entidad = repo.Filter((x => x.CodigoAnteproyecto == id && x.TipoTramite >= 3), select).LastOrDefault();
+                entidad = repo.Filter(x => x.CodigoAnteproyecto == id && x.TipoTramite >= 3, select).LastOrDefault();
             }
 
             return entidad;
@@ -432,7 +432,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                var itemSave = repo.Retrieve((x => x.Codigo == item.Codigo));
+                var itemSave = repo.Retrieve(x => x.Codigo == item.Codigo);
 
                 if (itemSave == null)
                 {
@@ -470,7 +470,7 @@ namespace BL
                 }
                 else
                 {
-                    repo.Update(itemSave, (x => x.First(y => y.Codigo == itemSave.Codigo)));
+                    repo.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
                 }
 
                 return itemSave.Codigo;
@@ -482,7 +482,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                var itemSave = repo.Retrieve((x => x.Codigo == item.Codigo));
+                var itemSave = repo.Retrieve(x => x.Codigo == item.Codigo);
 
                 if (itemSave == null)
                 {
@@ -508,7 +508,7 @@ namespace BL
                 }
                 else
                 {
-                    repo.Update(itemSave, (x => x.First(y => y.Codigo == itemSave.Codigo)));
+                    repo.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
                 }
 
                 return itemSave.Codigo;
@@ -521,7 +521,7 @@ namespace BL
 
             using (Repository<AIR> repo = new Repository<AIR>())
             {
-                var itemSave = repo.Retrieve((x => x.Codigo == item.Codigo));
+                var itemSave = repo.Retrieve(x => x.Codigo == item.Codigo);
 
                 if (itemSave == null)
                 {
@@ -535,7 +535,7 @@ namespace BL
                 }
                 else
                 {
-                    repo.Update(itemSave, (x => x.First(y => y.Codigo == itemSave.Codigo)));
+                    repo.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
                 }
 
                 return itemSave.Codigo;
@@ -550,14 +550,14 @@ namespace BL
 
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var tieneDependencia = repo2.Retrieve((x => x.CodigoUsuarioTitular == idusuario)); //usuario
+                var tieneDependencia = repo2.Retrieve(x => x.CodigoUsuarioTitular == idusuario); //usuario
 
                 if (tieneDependencia == null || tieneDependencia.DependenciaUMR.Count <= 0)
                 {
@@ -570,12 +570,12 @@ namespace BL
             {
                 using (Repository<AIR> repo = new Repository<AIR>())
                 {
-                    var itemSave = repo.Filter((x => x.Codigo == item.Codigo)).FirstOrDefault();
+                    var itemSave = repo.Filter(x => x.Codigo == item.Codigo).FirstOrDefault();
 
                     itemSave.ArchivoDictamenParcial = item.ArchivoDictamenParcial;
                     itemSave.ArchivoNombreDictamenParcial = item.ArchivoNombreDictamenParcial;
 
-                    repo.Update(itemSave, (x => x.First(y => y.Codigo == item.Codigo)));
+                    repo.Update(itemSave, x => x.First(y => y.Codigo == item.Codigo));
 
                 }
                 tran.Complete();
@@ -589,14 +589,14 @@ namespace BL
 
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var tieneDependencia = repo2.Retrieve((x => x.CodigoUsuarioTitular == idusuario)); //usuario
+                var tieneDependencia = repo2.Retrieve(x => x.CodigoUsuarioTitular == idusuario); //usuario
 
                 if (tieneDependencia == null || tieneDependencia.DependenciaUMR.Count <= 0)
                 {
@@ -609,7 +609,7 @@ namespace BL
             {
                 using (Repository<AIR> repo = new Repository<AIR>())
                 {
-                    var itemSave = repo.Filter((x => x.Codigo == item.Codigo)).FirstOrDefault();
+                    var itemSave = repo.Filter(x => x.Codigo == item.Codigo).FirstOrDefault();
 
                     if (item.TipoTramite == 1)
                     {
@@ -637,11 +637,11 @@ namespace BL
                         {
                             if (item.AIRpadre != null)
                             {
-                                var itemSaveauxiliar = repo.Filter((x => (int)x.Codigo == (int?)item.AIRpadre)).FirstOrDefault();
+                                var itemSaveauxiliar = repo.Filter(x => x.Codigo == item.AIRpadre).FirstOrDefault();
 
                                 itemSaveauxiliar.Actualizado = true;
 
-                                repo.Update(itemSaveauxiliar, (x => x.First(y => y.Codigo == item.AIRpadre)));
+                                repo.Update(itemSaveauxiliar, x => x.First(y => y.Codigo == item.AIRpadre));
                             }
                         }
 
@@ -653,7 +653,7 @@ namespace BL
                     itemSave.ArchivoNombreDictamenFinal = item.ArchivoNombreDictamenFinal;
                     itemSave.MotivoPosposicionCD = item.MotivoPosposicionCD;
 
-                    repo.Update(itemSave, (x => x.First(y => y.Codigo == item.Codigo)));
+                    repo.Update(itemSave, x => x.First(y => y.Codigo == item.Codigo));
 
                 }
                 tran.Complete();
@@ -669,14 +669,14 @@ namespace BL
 
             using (Repository<Usuario> repo = new Repository<Usuario>())
             {
-                var usuario = repo.Retrieve((x => x.UsuarioNombre == usuarioLogueado));
+                var usuario = repo.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
                 idusuario = usuario.Codigo;
             }
 
             using (Repository<Dependencia> repo2 = new Repository<Dependencia>())
             {
 
-                var tieneDependencia = repo2.Retrieve((x => x.CodigoUsuarioTitular == idusuario)); //usuario
+                var tieneDependencia = repo2.Retrieve(x => x.CodigoUsuarioTitular == idusuario); //usuario
 
                 if (tieneDependencia == null || tieneDependencia.DependenciaUMR.Count <= 0)
                 {
@@ -689,12 +689,12 @@ namespace BL
             {
                 using (Repository<AIR> repo = new Repository<AIR>())
                 {
-                    var itemSave = repo.Filter((x => x.Codigo == item.Codigo)).FirstOrDefault();
+                    var itemSave = repo.Filter(x => x.Codigo == item.Codigo).FirstOrDefault();
 
                     itemSave.ArchivoConstanciaPublicidad = item.ArchivoConstanciaPublicidad;
                     itemSave.ArchivoNombreConstanciaPublicidad = item.ArchivoNombreConstanciaPublicidad;
 
-                    repo.Update(itemSave, (x => x.First(y => y.Codigo == item.Codigo)));
+                    repo.Update(itemSave, x => x.First(y => y.Codigo == item.Codigo));
 
                 }
                 tran.Complete();

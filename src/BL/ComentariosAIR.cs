@@ -140,7 +140,7 @@ namespace BL
 
                 if (items.Count > 0)
                 {
-                    consecutivo = ((AnteproyectoComentario)items.OrderBy(x => x.Consecutivo).LastOrDefault()).Consecutivo;
+                    consecutivo = items.OrderBy(x => x.Consecutivo).LastOrDefault().Consecutivo;
                 }
 
                 itemComentario.Consecutivo = consecutivo = (short)(consecutivo + 1);                

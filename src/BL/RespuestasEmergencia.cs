@@ -94,7 +94,7 @@ namespace BL
                     }
                     else                    // if object already exists
                     {
-                        db.Update(itemSave, (x => x.First(y => (y.Codigo == itemSave.Codigo))));
+                        db.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
 
                     }
                     codigoRespuesta = itemSave.Codigo;
@@ -121,7 +121,7 @@ namespace BL
                         {
                             //validar archivo no sea null al actualizar file
                             savedDet.Archivo = (det.Archivo == null) ? savedDet.Archivo : det.Archivo;
-                            db.Update(savedDet, (x => x.First(y => (y.Codigo == savedDet.Codigo))));
+                            db.Update(savedDet, x => x.First(y => y.Codigo == savedDet.Codigo));
                         }
                     }
                     //procesar las eliminaciones

@@ -173,7 +173,7 @@ namespace BL
                     }
                     else                    // if object already exists
                     {
-                        db.Update(itemSave, (x => x.First(y => (y.Codigo == itemSave.Codigo))));
+                        db.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
 
                     }
                     idimpactomedio = itemSave.Codigo;
@@ -200,7 +200,7 @@ namespace BL
                         {
                             //validar archivo no sea null y si va a ser necesario actualizar archivo (se itera aunque no se cambie)
                             savedDet.Archivo = (det.Archivo == null) ? savedDet.Archivo : det.Archivo;
-                            db.Update(savedDet, (x => x.First(y => (y.Codigo == savedDet.Codigo))));
+                            db.Update(savedDet, x => x.First(y => y.Codigo == savedDet.Codigo));
                         }
                     }
                     //procesar las eliminaciones

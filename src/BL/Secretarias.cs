@@ -54,7 +54,7 @@ namespace BL
                 }
                 else                    // if object already exists
                 {
-                    db.Update(itemSave, (x => x.First(y => (y.Codigo == itemSave.Codigo))));
+                    db.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
                 }
             }
         }
