@@ -24,21 +24,21 @@ namespace BL
         }
         private void Enlaza(Dictionary<string, short> lst, Enum e)
         {
-            string[] id = Enum.GetNames(e.GetType());
-            List<DiasLimiteEnum> x = Enum.GetValues(typeof(DiasLimiteEnum)).Cast<DiasLimiteEnum>().ToList();
-            int y = 0;
-            foreach (var s in id)
+            string[] nombres = Enum.GetNames(e.GetType());
+            List<DiasLimiteEnum> dias = Enum.GetValues(typeof(DiasLimiteEnum)).Cast<DiasLimiteEnum>().ToList();
+            int i = 0;
+            foreach (var nombre in nombres)
             {
-                lst.Add(s, (short)x[y]);
-                y++;
+                lst.Add(nombre, (short)dias[i]);
+                i++;
             }
         }
     
         public CicloVidaAIR ObtenerCiclodeVidaAIR(AIRDTO AIR)
         {
-            CicloVidaAIR ba = new CicloVidaAIR();
-            ba.DiasCicloProceso = new Dictionary<string, short>();
-            Enlaza(ba.DiasCicloProceso, new DiasLimiteEnum());
+            CicloVidaAIR ciclo = new CicloVidaAIR();
+            ciclo.DiasCicloProceso = new Dictionary<string, short>();
+            Enlaza(ciclo.DiasCicloProceso, new DiasLimiteEnum());
             switch (AIR.UsuarioActual)
             {
                 case 3:
@@ -46,8 +46,8 @@ namespace BL
                     double dieszonaUMR = dtry.TotalHours / 24;
                     double diasvalida = AIR.DiasValidacionTranscurridos ?? 0;
                     double? diasrestantesUMR = dieszonaUMR - diasvalida;
-                    ba.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
-                    ba.diastranscurridos = (short)diasrestantesUMR;
+                    ciclo.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
+                    ciclo.diastranscurridos = (short)diasrestantesUMR;
                     switch (AIR.TipoTramite)
                     {
                         case 1:
@@ -61,31 +61,31 @@ namespace BL
 
                                 double diasdictamen = AIR.DiasDictamenTranscurridos ?? 0;
                                 double? diasrestantesUMR3 = diasrestantesUMR2 - diasdictamen;
-                                ba.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
-                                ba.diastranscurridos = (short)diasrestantesUMR3;
-                                ba.diaslimite = 10;
+                                ciclo.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
+                                ciclo.diastranscurridos = (short)diasrestantesUMR3;
+                                ciclo.diaslimite = 10;
                             }
                             else
                             {
                                 TimeSpan dtry2 = DateTime.Now - (AIR.FechaPublicacionDOF ?? DateTime.Now);
                                 double diasrestantesUMR2 = dtry2.TotalHours / 24;
-                                ba.fechaInicioProceso = AIR.FechaPublicacionDOF.Value;
-                                ba.diastranscurridos = (short)diasrestantesUMR2;
-                                ba.diaslimite = 20;
+                                ciclo.fechaInicioProceso = AIR.FechaPublicacionDOF.Value;
+                                ciclo.diastranscurridos = (short)diasrestantesUMR2;
+                                ciclo.diaslimite = 20;
                             }
-                            ba.sumadedias = 46;
+                            ciclo.sumadedias = 46;
                             break;
                         case 2:
-                            ba.diaslimite = 5;
-                            ba.sumadedias = 20;
+                            ciclo.diaslimite = 5;
+                            ciclo.sumadedias = 20;
                             break;
                         case 3:
-                            ba.diaslimite = 20;
-                            ba.sumadedias = 56;
+                            ciclo.diaslimite = 20;
+                            ciclo.sumadedias = 56;
                             break;
                         case 4:
-                            ba.diaslimite = 5;
-                            ba.sumadedias = 25;
+                            ciclo.diaslimite = 5;
+                            ciclo.sumadedias = 25;
                             break;
                     }
                     break;
@@ -94,8 +94,8 @@ namespace BL
                     double dieszonaUMAR = dtry1.TotalHours / 24;
                     double diascreacion = AIR.DiasCreacionTranscurridos ?? 0;
                     double? diasrestantesUMAR = dieszonaUMAR - diascreacion;
-                    ba.fechaInicioProceso = AIR.FechaValidacion ?? DateTime.Now;
-                    ba.diastranscurridos = (short)diasrestantesUMAR;
+                    ciclo.fechaInicioProceso = AIR.FechaValidacion ?? DateTime.Now;
+                    ciclo.diastranscurridos = (short)diasrestantesUMAR;
                     switch (AIR.TipoTramite)
                     {
                         case 1:
@@ -107,22 +107,22 @@ namespace BL
                             double diasdictamen4 = AIR.DiasDictamenTranscurridos ?? 0;
                             double? diasrestantesUMR6 = diasrestantesUMR4 - diasdictamen4;
 
-                            ba.fechaInicioProceso = AIR.FechaValidacion ?? DateTime.Now;
-                            ba.diastranscurridos = (short)diasrestantesUMR6;
-                            ba.diaslimite = 10;
-                            ba.sumadedias = 46;
+                            ciclo.fechaInicioProceso = AIR.FechaValidacion ?? DateTime.Now;
+                            ciclo.diastranscurridos = (short)diasrestantesUMR6;
+                            ciclo.diaslimite = 10;
+                            ciclo.sumadedias = 46;
                             break;
                         case 2:
-                            ba.diaslimite = 10;
-                            ba.sumadedias = 20;
+                            ciclo.diaslimite = 10;
+                            ciclo.sumadedias = 20;
                             break;
                         case 3:
-                            ba.diaslimite = 20;
-                            ba.sumadedias = 56;
+                            ciclo.diaslimite = 20;
+                            ciclo.sumadedias = 56;
                             break;
                         case 4:
-                            ba.diaslimite = 5;
-                            ba.sumadedias = 25;
+                            ciclo.diaslimite = 5;
+                            ciclo.sumadedias = 25;
                             break;
                     }
                     break;
@@ -130,8 +130,8 @@ namespace BL
                     TimeSpan dtry2x = DateTime.Now - (AIR.FechaDictaminar ?? DateTime.Now);
                     double dieszonaUMRx = dtry2x.TotalHours / 24;
 
-                    ba.fechaInicioProceso = AIR.FechaDictaminar ?? DateTime.Now;
-                    ba.diastranscurridos = (short)dieszonaUMRx;
+                    ciclo.fechaInicioProceso = AIR.FechaDictaminar ?? DateTime.Now;
+                    ciclo.diastranscurridos = (short)dieszonaUMRx;
                     switch (AIR.TipoTramite)
                     {
                         case 1:
@@ -145,8 +145,8 @@ namespace BL
 
                                 double diasdictamen = AIR.DiasDictamenTranscurridos ?? 0;
                                 double? diasrestantesUMR3 = diasrestantesUMR2 - diasdictamen;
-                                ba.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
-                                ba.diastranscurridos = (short)diasrestantesUMR3;
+                                ciclo.fechaInicioProceso = AIR.FechaCreacion ?? DateTime.Now;
+                                ciclo.diastranscurridos = (short)diasrestantesUMR3;
                             }
                             else
                             {
@@ -154,34 +154,34 @@ namespace BL
                                 mas10dias = mas10dias.AddDays(AIR.DiasCuestionarioTranscurridos ?? 0);
                                 TimeSpan difenrencia = DateTime.Now - mas10dias;
                                 double dias = difenrencia.TotalHours / 24;
-                                ba.fechaInicioProceso = AIR.FechaDictaminar ?? DateTime.Now;
-                                ba.diastranscurridos = (short)((AIR.DiasDictamenTranscurridos ?? 0) + (short)dias);
+                                ciclo.fechaInicioProceso = AIR.FechaDictaminar ?? DateTime.Now;
+                                ciclo.diastranscurridos = (short)((AIR.DiasDictamenTranscurridos ?? 0) + (short)dias);
                             }
-                            ba.diaslimite = 6;
-                            ba.sumadedias = 46;
+                            ciclo.diaslimite = 6;
+                            ciclo.sumadedias = 46;
                             break;
                         case 2:
-                            ba.diaslimite = 6;
-                            ba.sumadedias = 20;
+                            ciclo.diaslimite = 6;
+                            ciclo.sumadedias = 20;
                             break;
                         case 3:
-                            ba.diaslimite = 16;
-                            ba.sumadedias = 56;
+                            ciclo.diaslimite = 16;
+                            ciclo.sumadedias = 56;
                             break;
                         case 4:
-                            ba.diaslimite = 5;
-                            ba.sumadedias = 25;
+                            ciclo.diaslimite = 5;
+                            ciclo.sumadedias = 25;
                             break;
                     }
 
                     if (AIR.fechaDictamen != null)
                     {
-                        ba.diastranscurridos = AIR.DiasDictamenTranscurridos ?? 0;
+                        ciclo.diastranscurridos = AIR.DiasDictamenTranscurridos ?? 0;
                     }
 
                     break;
             }
-            return ba;
+            return ciclo;
         }
 
         public List<AIRDTO> Filter(Expression<Func<AIR, AIRDTO>> select)

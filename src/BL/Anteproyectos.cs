@@ -217,7 +217,7 @@ namespace BL
         {
             string usuarioLogueado = HttpContext.Current.Session["MIRSession"].ToString();
             short idusuario = 0;
-            int itemSave2 = 0;
+            int result = 0;
             short codigoDependencia = 0;
 
 
@@ -291,7 +291,7 @@ namespace BL
                         repositoryAnt.Update(itemSave, x => x.First(y => y.Codigo == itemSave.Codigo));
                     }
 
-                    itemSave2 = itemSave.Codigo;
+                    result = itemSave.Codigo;
                 }
 
 
@@ -329,7 +329,7 @@ namespace BL
                 scope.Complete();
             }
 
-            return itemSave2;
+            return result;
         }
 
     }

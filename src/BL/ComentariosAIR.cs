@@ -65,10 +65,10 @@ namespace BL
                     {
                         if (dep.DependenciaUMR.Count != 0)
                             throw new AIRException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
-                        using (Repository<Anteproyecto> reposity = new Repository<Anteproyecto>())
+                        using (Repository<Anteproyecto> repositoryAnteproyecto = new Repository<Anteproyecto>())
                         {
-                            Anteproyecto dependencia1_ = reposity.Retrieve(x => x.AIR.Any(y => y.Codigo == item.CodigoAIR));
-                            if (dep.Codigo != dependencia1_.CodigoDependencia)
+                            Anteproyecto anteproyecto = repositoryAnteproyecto.Retrieve(x => x.AIR.Any(y => y.Codigo == item.CodigoAIR));
+                            if (dep.Codigo != anteproyecto.CodigoDependencia)
                                 throw new AIRException("Solo Titular de esta Dependencia tienen permiso de realizar esta acción");
 
                         }

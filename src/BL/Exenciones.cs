@@ -96,7 +96,7 @@ namespace BL
             string usuarioLogueado = HttpContext.Current.Session["MIRSession"].ToString();
             int result = 0;
             short idusuario = 0;
-            short dependnecia = 0;
+            short codigoDependencia = 0;
             using (var repository = new Repository<Usuario>())
             {
                 var usuario = repository.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
@@ -107,7 +107,7 @@ namespace BL
             using (var repository = new Repository<Dependencia>())
             {
                 var dependencia = repository.Retrieve(x => x.CodigoUsuarioEnlace == idusuario);
-                dependnecia = dependencia == null ? (short)0 : dependencia.Codigo;
+                codigoDependencia = dependencia == null ? (short)0 : dependencia.Codigo;
 
                 // Valida que el usuario actual sea el Enlace de la dependencia que solicita la exencion.
                 if (dependencia == null)
@@ -121,7 +121,7 @@ namespace BL
             {
                 var anteproyecto = repository.Retrieve(x => x.Codigo == item.CodigoAnteproyecto);
 
-                if (anteproyecto.CodigoDependencia != dependnecia)
+                if (anteproyecto.CodigoDependencia != codigoDependencia)
                 {
                     throw new ExencionException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
                 }

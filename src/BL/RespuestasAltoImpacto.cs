@@ -46,7 +46,7 @@ namespace BL
             int idaltoimpacto = 0;
             string usuarioLogueado = HttpContext.Current.Session["MIRSession"].ToString();
             short idusuario = 0;
-            short dependnecia = 0;
+            short codigoDependencia = 0;
             using (var repository = new Repository<Usuario>())
             {
                 var usuario = repository.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
@@ -57,7 +57,7 @@ namespace BL
             using (var repository = new Repository<Dependencia>())
             {
                 var dependencia = repository.Retrieve(x => x.CodigoUsuarioEnlace == idusuario);
-                dependnecia = dependencia == null ? (short)0 : dependencia.Codigo;
+                codigoDependencia = dependencia == null ? (short)0 : dependencia.Codigo;
 
                 // Valida que el usuario actual sea el Enlace de la dependencia que responde el cuestionario.
                 if (dependencia == null)
@@ -71,7 +71,7 @@ namespace BL
             {
                 var calificacion = repository.Retrieve(x => x.Codigo == item.CodigoCuestionario);
 
-                if (calificacion.AIR.Anteproyecto.CodigoDependencia != dependnecia)
+                if (calificacion.AIR.Anteproyecto.CodigoDependencia != codigoDependencia)
                 {
                     throw new RespuestaImpactoException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
                 }

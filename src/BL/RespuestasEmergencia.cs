@@ -23,8 +23,8 @@ namespace BL
 
             using (DAL.Repository<Entities.Usuario> db = new DAL.Repository<Entities.Usuario>())
             {
-                var user1 = db.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
-                idusuario = user1.Codigo;
+                var usuario = db.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
+                idusuario = usuario.Codigo;
             }
             #endregion
             #region validar autotizacion enlace

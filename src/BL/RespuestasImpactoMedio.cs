@@ -35,8 +35,8 @@ namespace BL
             #region Validar codigo de enlace logueado
             using (DAL.Repository<Entities.Usuario> db = new DAL.Repository<Entities.Usuario>())
             {
-                var user1 = db.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
-                idusuario = user1.Codigo;
+                var usuario = db.Retrieve(x => x.UsuarioNombre == usuarioLogueado);
+                idusuario = usuario.Codigo;
             }
             #endregion
             
