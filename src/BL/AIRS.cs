@@ -611,7 +611,7 @@ namespace BL
                 {
                     var itemSave = repo.Filter(x => x.Codigo == item.Codigo).FirstOrDefault();
 
-                    if (item.TipoTramite == 1)
+                    if (item.TipoTramite == (short)Enumeradores.Tramite.Anteproyecto)
                     {
                         item.DiasCuestionarioTranscurridos = item.DiasCuestionarioTranscurridos ?? 0;
                         DateTime inicio = item.FechaPublicacionDOF ?? DateTime.Now;

@@ -45,7 +45,7 @@ namespace BL
                 //aqui debo validar que el tipo de tramite sea de tipo modificacion
                 //si es modificacion entonces solo permitir guardar si es el UMAR el logueado
                 //y de lo contrario no permitir guardar
-                if (item.TipoTramite == 1)
+                if (item.TipoTramite == (short)Enumeradores.Tramite.Anteproyecto)
                 {
                     using (Repository<DependenciaUMR> repo = new Repository<DependenciaUMR>())
                     {
