@@ -27,6 +27,7 @@ namespace Pruebas
             Assert.Equal("energía", emergencias.Filter(x => new EmergenciaDTO { Sector = x.Sector }).Single().Sector);
             Assert.Equal("sí", emergencias.ObtenerPorID((short)codigo, x => new EmergenciaDTO { pregunta1 = x.pregunta1 }).pregunta1);
             Assert.Empty(emergencias.ObtenerMultiplesPorID("enlaceA", x => new EmergenciaDTO { Codigo = x.Codigo }));
+            Assert.Throws<EmergenciaException>(() => emergencias.Guardar(new EmergenciaDTO { CodigoAnteproyecto = short.MaxValue }));
             foreach (var ajeno in new[] { "titularA", "enlaceB" })
             {
                 Sesion(ajeno);
@@ -54,6 +55,7 @@ namespace Pruebas
             Assert.Equal(("dos", "fin"), (guardada.pregunta1, guardada.pregunta27));
             var archivos = new ArchivoEmergencias().ObtenerMultiplesPorID(codigo, x => new ArchivoEmergenciaDTO { ArchivoNombre = x.ArchivoNombre, Archivo = x.Archivo });
             Assert.Equal("b.pdf2", archivos.Select(x => x.ArchivoNombre + x.Archivo[0]).Single());
+            Assert.Throws<EmergenciaException>(() => respuestas.Guardar(new RespuestaEmergenciaDTO { CodigoAnteproyecto = short.MaxValue }, "enlaceA"));
             Sesion("enlaceB");
             Assert.Throws<EmergenciaException>(() => respuestas.Guardar(new RespuestaEmergenciaDTO { CodigoAnteproyecto = anteproyecto }, "enlaceB"));
             Assert.Throws<EmergenciaException>(() => respuestas.Guardar(new RespuestaEmergenciaDTO { Codigo = (short)codigo, CodigoAnteproyecto = Datos.Anteproyecto(), Archivos = Datos.Lista<ArchivoEmergenciaDTO>() }, "enlaceB"));

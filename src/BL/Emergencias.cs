@@ -59,7 +59,7 @@ namespace BL
 
             using (Repository<Anteproyecto> repository = new Repository<Anteproyecto>())
             {
-                if (repository.Retrieve(x => x.Codigo == item.CodigoAnteproyecto).CodigoDependencia != dependencia)
+                if (repository.Retrieve(x => x.Codigo == item.CodigoAnteproyecto)?.CodigoDependencia != dependencia)
                     throw new EmergenciaException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
             }
 

@@ -41,7 +41,7 @@ namespace BL
             #region determinar si el codigo de anteproyecto pertenece a la dependencia del usuario
             using (DAL.Repository<Entities.Anteproyecto> db = new DAL.Repository<Entities.Anteproyecto>())
             {
-                if (db.Retrieve(x => x.Codigo == item.CodigoAnteproyecto).CodigoDependencia != codigoEnlaceLogueado)
+                if (db.Retrieve(x => x.Codigo == item.CodigoAnteproyecto)?.CodigoDependencia != codigoEnlaceLogueado)
                 {
                     throw new EmergenciaException("Solo el enlace de esta Dependencia tiene permiso de realizar esta acción");
                 }
