@@ -730,7 +730,7 @@ namespace BL
         public static double MyRound( double value, int decimals )
         {
             if (value < 0)
-                return -Math.Round(-value, decimals, MidpointRounding.AwayFromZero); 
+                return Math.Round(value, decimals, MidpointRounding.AwayFromZero); 
             else 
                 return Math.Round( value, decimals, MidpointRounding.AwayFromZero );
         }
